@@ -384,7 +384,7 @@ namespace autoUpd
             try
             {
                 Process p = new Process();
-                p.StartInfo.FileName = Application.StartupPath + "\\" + CONSTS.ApplicationFileStart;
+                p.StartInfo.FileName = Path.Combine(Application.StartupPath, CONSTS.ApplicationFileStart);
                 p.Start();
             }
             catch (Exception ex)
