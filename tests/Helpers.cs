@@ -68,6 +68,10 @@ namespace Tests
         public string[] LocalVersions() =>
             XDocument.Load(FilePath("LocalVersion.xml")).Descendants("number").Select(n => n.Value).ToArray();
 
+        /// <summary>How often the text stands in the updater's log files (log2File).</summary>
+        public int LogCount(string text) => !Directory.Exists(FilePath("log")) ? 0 :
+            Directory.GetFiles(FilePath("log"), "*.txt", SearchOption.AllDirectories).Sum(f => File.ReadAllText(f).Split(new[] { text }, StringSplitOptions.None).Length - 1);
+
         public static bool WaitFor(Func<bool> condition)
         {
             for (int i = 0; i < 300 && !condition(); i++) Thread.Sleep(100);
@@ -77,7 +81,10 @@ namespace Tests
         public void Dispose() => Directory.Delete(Folder, true);
     }
 
-    /// <summary>The update server as the README starts it: python3 -m http.server over a new folder.</summary>
+    /// <summary>
+    /// The update server as the README starts it: python3 -m http.server over a new folder; withoutLength
+    /// drops the Content-Length header, so a download's total size is unknown.
+    /// </summary>
     sealed class FileHost : IDisposable
     {
         readonly string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
@@ -85,13 +92,17 @@ namespace Tests
         readonly Process server;
         public readonly string Url;
 
-        public FileHost()
+        public FileHost(bool withoutLength = false)
         {
             Directory.CreateDirectory(folder);
             int port = FreePort();
             Url = "http://127.0.0.1:" + port + "/";
-            server = Process.Start(new ProcessStartInfo("python3", "-u -m http.server " + port + " --bind 127.0.0.1 --directory " + folder)
+            string arguments = withoutLength
+                ? "-u -c \"import http.server as s;s.test(type('H',(s.SimpleHTTPRequestHandler,),{'send_header':lambda self,k,v:k=='Content-Length' or s.SimpleHTTPRequestHandler.send_header(self,k,v)}),port=" + port + ",bind='127.0.0.1')\""
+                : "-u -m http.server " + port + " --bind 127.0.0.1";
+            server = Process.Start(new ProcessStartInfo("python3", arguments)
             {
+                WorkingDirectory = folder,
                 UseShellExecute = false,
                 RedirectStandardOutput = true,
                 RedirectStandardError = true
@@ -108,12 +119,12 @@ namespace Tests
             lock (log) return log.Any(line => line.Contains("\"GET /" + file + " "));
         }
 
-        /// <summary>Serves a version list (UpdateApp) of the given versions, each with a package of that name holding one file.</summary>
+        /// <summary>Serves a version list (UpdateApp) of the given versions, each with a package of that name holding one file (none for a null file).</summary>
         public void ListVersions(params (string number, string package, string content)[] versions)
         {
             new XElement("UpdateApp", new XElement("item", versions.Select(v =>
                 new XElement("VersionApp", new XElement("number", v.number), new XElement("linkUrl", Url + v.package), new XElement("dateModified", "13/12/2026"))))).Save(Path.Combine(folder, "version.xml"));
-            foreach (var v in versions)
+            foreach (var v in versions.Where(v => v.content != null))
             {
                 using (ZipFile zip = new ZipFile())
                 {

@@ -150,7 +150,7 @@ namespace autoUpd
                 }
                 if (productO != null)
                 {
-                    foreach (var newVersion in productO.item.OrderBy(v => v.number))
+                    foreach (var newVersion in productO.item.OrderBy(v => new Version(v.number)))
                     {
                         if (versionCurrent.CompareTo(versionEmpty) == 0)
                         {
@@ -247,6 +247,7 @@ namespace autoUpd
                 if (e.Error != null)
                 {
                     log2File.Log(e.Error);
+                    downloadUrls.Clear();
                 }
                 else if (e.UserState != null)
                 {
@@ -256,7 +257,7 @@ namespace autoUpd
                     versionUpdate = new Version(addrOut.number);
                 }
 
-                OnStartUpdate();
+                DownloadFile();
 
             }
             catch (Exception ex)
@@ -273,7 +274,7 @@ namespace autoUpd
             {
                 var receive = double.Parse(e.BytesReceived.ToString());
                 var total = double.Parse(e.TotalBytesToReceive.ToString());
-                ProcessBar.Maximum = (int)e.TotalBytesToReceive;
+                ProcessBar.Maximum = (int)Math.Max(e.TotalBytesToReceive, e.BytesReceived);
                 if (receive == 0)
                     ProcessBar.Value = ProcessBar.Maximum;
                 else
@@ -354,6 +355,7 @@ namespace autoUpd
                                 }
 
                             }
+                            else throw new IOException("Giải nén thất bại: " + urlSave);
                         }
                        
                         if (localVersion != null)
@@ -390,8 +392,7 @@ namespace autoUpd
             catch (Exception ex)
             {
                 _logger.Info("ERROR MƯỜI HAI" + ex?.ToString());
-                ex.ShowException();
-                Application.Exit();
+                log2File.LogExceptionToFile(ex);
                 return false;
             }
         }

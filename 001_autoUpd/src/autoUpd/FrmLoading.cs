@@ -235,6 +235,7 @@ namespace autoUpd
                 if (e.Error != null)
                 {
                     log2File.Log(e.Error);
+                    downloadUrls.Clear();
                 }
                 else if (e.UserState != null)
                 {
@@ -257,7 +258,7 @@ namespace autoUpd
             {
                 double bytesIn = double.Parse(e.BytesReceived.ToString());
                 double totalBytes = double.Parse(e.TotalBytesToReceive.ToString());
-                ProcessBar.Maximum = (int)e.TotalBytesToReceive;
+                ProcessBar.Maximum = (int)Math.Max(e.TotalBytesToReceive, e.BytesReceived);
                 if (bytesIn == 0) ProcessBar.Value = ProcessBar.Maximum;
                 else ProcessBar.Value = (int)bytesIn;
                 ProcessBar.Refresh();
@@ -331,6 +332,7 @@ namespace autoUpd
                                     }
                                 }
                             }
+                            else throw new IOException("Giải nén thất bại: " + filePath);
                         }
                         if (localVersion != null)
                         {
@@ -373,9 +375,8 @@ namespace autoUpd
             }
             catch (Exception ex)
             {
-                CONSTS.ShowException(ex);
+                log2File.LogExceptionToFile(ex);
                 _logger.Info(ex);
-                Application.Exit();
                 return false;
             }
         }
