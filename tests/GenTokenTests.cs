@@ -96,5 +96,21 @@ namespace Tests
                 Assert.Equal("False", folder.Call("Update"));
             }
         }
+
+        [Fact]
+        public void StartWithoutSettings_LogsAndShowsTheError()
+        {
+            using (ProgramFolder folder = new ProgramFolder("http://127.0.0.1:" + FileHost.FreePort() + "/version.xml"))
+            {
+                File.Delete(folder.FilePath("tsconfig1.json"));
+
+                using (Process genToken = folder.Start("GenToken.exe", false))
+                {
+                    Assert.True(ProgramFolder.WaitFor(() => File.Exists(folder.FilePath("Logloi/logfile.txt")) && File.ReadAllText(folder.FilePath("Logloi/logfile.txt")).Contains("tsconfig1.json")));
+                    Assert.False(genToken.HasExited);
+                    genToken.Kill();
+                }
+            }
+        }
     }
 }

@@ -48,8 +48,10 @@ namespace GenToken
                 }
                 
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                LogManager.GetCurrentClassLogger().Error(ex);
+                MessageBox.Show(ex.Message);
             }
             finally
             {

@@ -127,8 +127,9 @@ namespace GenToken.Helper
                 result = JsonConvert.DeserializeObject<GenericResultDto>(CallApi(url, data, token).ToString());
 
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                _logger.Error(ex);
                 result.Success = false;
             }
             return result;
