@@ -61,19 +61,24 @@ namespace Tests
         }
 
         [Fact]
-        public void FailedDownload_StopsLaterVersions_SoTheMissedOneIsTriedAgain()
+        public void FailedDownload_ShowsTheError_AndInstallsNoLaterVersion()
         {
             using (FileHost server = new FileHost())
             using (ProgramFolder folder = new ProgramFolder(server.Url + "version.xml"))
             {
                 server.ListVersions(("1.0.0.1", "p1.zip", "one.txt"), ("1.0.0.2", "p2.zip", null), ("1.0.0.3", "p3.zip", "three.txt"));
+                folder.WriteLocalVersions("1.0.0.0");
 
-                folder.Run("autoUpd.exe");
-
-                Assert.True(folder.ApplicationStarted());
-                Assert.True(File.Exists(folder.FilePath("one.txt")));
-                Assert.False(server.Served("p3.zip"));
-                Assert.Equal(new[] { "1.0.0.1" }, folder.LocalVersions());
+                using (Process updater = folder.Start("autoUpd.exe", false))
+                {
+                    Assert.True(ProgramFolder.WaitFor(() => folder.LogCount("(404)") > 0));
+                    Thread.Sleep(2000);
+                    Assert.False(updater.HasExited);
+                    Assert.False(server.Served("p3.zip"));
+                    Assert.False(File.Exists(folder.FilePath("started.txt")));
+                    Assert.Equal(new[] { "1.0.0.0" }, folder.LocalVersions());
+                    updater.Kill();
+                }
             }
         }
 

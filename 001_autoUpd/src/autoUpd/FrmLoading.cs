@@ -235,7 +235,7 @@ namespace autoUpd
                 if (e.Error != null)
                 {
                     log2File.Log(e.Error);
-                    downloadUrls.Clear();
+                    throw e.Error;
                 }
                 else if (e.UserState != null)
                 {
