@@ -75,10 +75,10 @@ namespace GenToken
             {
                 System.IO.Directory.CreateDirectory("Logloi");
             }
-            string batch_file_name = string.Format("{0}\\{1}.txt", "Logloi", "logfile");
+            string logFileName = string.Format("{0}\\{1}.txt", "Logloi", "logfile");
             LoggingConfiguration cfg = new NLog.Config.LoggingConfiguration();
             FileTarget ft = new FileTarget("logfile");
-            ft.FileName = batch_file_name;
+            ft.FileName = logFileName;
             ConsoleTarget ct = new ConsoleTarget("logconsole");
 
             // The console gets Info and above, while the file rules below also take Debug.

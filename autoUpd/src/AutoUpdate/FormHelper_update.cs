@@ -6,7 +6,7 @@ namespace AutoUpdate
 {
     class FormHelper_update
     {
-        public static void WriteLog(string errotText, common.ObjectCode objectCode, common.FunctionCode functionCode)
+        public static void WriteLog(string errorText, common.ObjectCode objectCode, common.FunctionCode functionCode)
         {
             try
             {
@@ -31,7 +31,7 @@ namespace AutoUpdate
                 using (StreamWriter sw = new StreamWriter(filePath, true))
                 {
                     //write log with full text
-                    sw.WriteLine(string.Format("{0}\t {1}\t {2}\t {3}", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), (int)objectCode, (int)functionCode, errotText));
+                    sw.WriteLine(string.Format("{0}\t {1}\t {2}\t {3}", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), (int)objectCode, (int)functionCode, errorText));
                 }
             }
             catch { }

@@ -21,7 +21,7 @@ namespace autoUpd
         private static bool isRun = true;
         private static bool updateDone = false;
 
-        #region Demain vong
+        #region moving-form
         
         private int _togMove;
         private int _mvalX;
@@ -125,7 +125,7 @@ namespace autoUpd
 
                 XmlSerializer xmlSerializer = new XmlSerializer(typeof(UpdateApp));
                 var webClient = new WebClient();
-                UpdateApp productO = null;
+                UpdateApp model = null;
                 string xmldata = string.Empty;
                 try
                 {
@@ -146,11 +146,11 @@ namespace autoUpd
                 }
                 using (var strReader = new StringReader(xmldata))
                 {
-                    productO = (UpdateApp)xmlSerializer.Deserialize(strReader);
+                    model = (UpdateApp)xmlSerializer.Deserialize(strReader);
                 }
-                if (productO != null)
+                if (model != null)
                 {
-                    foreach (var newVersion in productO.item.OrderBy(v => new Version(v.number)))
+                    foreach (var newVersion in model.item.OrderBy(v => new Version(v.number)))
                     {
                         if (versionCurrent.CompareTo(versionEmpty) == 0)
                         {
@@ -303,9 +303,9 @@ namespace autoUpd
             if (versionUpdate != versionEmpty)
             {
                 var xmlSerialize = new XmlSerializer(typeof(UpdateAppLocal));
-                var anhydrate = new StreamWriter(urlFolderSave + "\\" + CONSTS.LocalVersionApp);
-                xmlSerialize.Serialize(anhydrate, localVersion);
-                anhydrate.Close();
+                var sw = new StreamWriter(urlFolderSave + "\\" + CONSTS.LocalVersionApp);
+                xmlSerialize.Serialize(sw, localVersion);
+                sw.Close();
             }
             OpenApplication();
             Application.Exit();
@@ -412,23 +412,23 @@ namespace autoUpd
             }
         }
 
-        #region Demain long
+        #region moving-form
    
         public void MoveObj(Control control, Form form)
         {
-            control.MouseDown += (k, ke) =>
+            control.MouseDown += (s, args) =>
             {
                 _togMove = 1;
-                _mvalX = ke.X;
-                _mvalY = ke.Y;
+                _mvalX = args.X;
+                _mvalY = args.Y;
             };
-            control.MouseUp += (k, ke) => { _togMove = 0; };
-            control.MouseMove += (k, ke) =>
+            control.MouseUp += (s, args) => { _togMove = 0; };
+            control.MouseMove += (s, args) =>
             {
                 if (_togMove != 1) return;
                 form.SetDesktopLocation(Cursor.Position.X - _mvalX, Cursor.Position.Y - _mvalY);
             };
-            control.KeyDown += (k, ke) => { if (ke.KeyCode == Keys.Escape) form.Dispose(); };
+            control.KeyDown += (s, args) => { if (args.KeyCode == Keys.Escape) form.Dispose(); };
         }
         #endregion
         private void btnCancel_Click(object sender, EventArgs e)

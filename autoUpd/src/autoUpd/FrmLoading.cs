@@ -191,9 +191,9 @@ namespace autoUpd
                         client.DownloadFileCompleted += client_DownloadFileCompleted;
                         VersionApp link = downloadUrls.Dequeue();
                         string url = link.linkUrl;
-                        var value = url.Substring(url.LastIndexOf("/") + 1, url.Length - url.LastIndexOf("/") - 1);
+                        var fileToSave = url.Substring(url.LastIndexOf("/") + 1, url.Length - url.LastIndexOf("/") - 1);
                         ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
-                        client.DownloadFileAsync(new Uri(url), Path.GetDirectoryName(Environment.GetCommandLineArgs()[0]) + "\\" + value, link);
+                        client.DownloadFileAsync(new Uri(url), Path.GetDirectoryName(Environment.GetCommandLineArgs()[0]) + "\\" + fileToSave, link);
                     }
                 }
                 else
