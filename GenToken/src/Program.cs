@@ -68,7 +68,6 @@ namespace GenToken
 
         private static void ConfigLog()
         {
-            var startup = Environment.CurrentDirectory;
             // The relative path resolves against the current directory, not the executable's
             // folder, so the log location follows how the tool is launched.
             if (!System.IO.Directory.Exists("Logloi"))

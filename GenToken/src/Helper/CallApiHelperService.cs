@@ -84,11 +84,7 @@ namespace GenToken.Helper
                 {
                     using (StreamReader reader = new StreamReader(stream))
                     {
-                        string content = reader.ReadToEnd();
-                        JObject jObject = JObject.Parse(content);
-
-
-                        return jObject;
+                        return JObject.Parse(reader.ReadToEnd());
                     }
                 }
             }
@@ -108,8 +104,7 @@ namespace GenToken.Helper
             JObject rs = CallApi(url, data, "");
             // The token payload is read from the "result" property; a response without it throws a
             // NullReferenceException.
-            AuthenticateResultModel result = JsonConvert.DeserializeObject<AuthenticateResultModel>(rs["result"].ToString());
-            return result;
+            return JsonConvert.DeserializeObject<AuthenticateResultModel>(rs["result"].ToString());
         }
 
         public GenericResultDto KiemTraThongTinCA(FormInput input)

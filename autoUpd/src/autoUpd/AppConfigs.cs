@@ -10,8 +10,7 @@ namespace autoUpd
         {
             try
             {
-                string value = ConfigurationManager.OpenExeConfiguration(Assembly.GetExecutingAssembly().Location).AppSettings.Settings[key]?.Value;
-                return value;
+                return ConfigurationManager.OpenExeConfiguration(Assembly.GetExecutingAssembly().Location).AppSettings.Settings[key]?.Value;
             }
             catch (Exception)
             {

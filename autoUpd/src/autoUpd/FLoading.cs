@@ -95,8 +95,7 @@ namespace autoUpd
                 {
                     using (StreamReader reader = new StreamReader(fileInfo.FullName))
                     {
-                        UpdateAppLocal pr = (UpdateAppLocal)xmlSerializer.Deserialize(reader);
-                        return pr;
+                        return (UpdateAppLocal)xmlSerializer.Deserialize(reader);
                     }
                 }
                 else
@@ -272,16 +271,14 @@ namespace autoUpd
         {
             try
             {
-                var receive = double.Parse(e.BytesReceived.ToString());
-                var total = double.Parse(e.TotalBytesToReceive.ToString());
                 ProcessBar.Maximum = (int)Math.Max(e.TotalBytesToReceive, e.BytesReceived);
-                if (receive == 0)
+                if (e.BytesReceived == 0)
                     ProcessBar.Value = ProcessBar.Maximum;
                 else
-                    ProcessBar.Value = (int)receive;
+                    ProcessBar.Value = (int)e.BytesReceived;
                 ProcessBar.Refresh();
                 lblProcess.Text = "Đang tải tập tin... ";
-                lblPercent.Text = e.ProgressPercentage.ToString() + "%";
+                lblPercent.Text = e.ProgressPercentage + "%";
             }
             catch (Exception ex)
             {
@@ -293,10 +290,7 @@ namespace autoUpd
         }
         void bw_DoWork(object sender, DoWorkEventArgs e)
         {
-            BackgroundWorker worker = sender as BackgroundWorker;
-            {
-                Extract();
-            }
+            Extract();
         }
         void bw_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {

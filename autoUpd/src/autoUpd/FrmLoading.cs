@@ -73,8 +73,7 @@ namespace autoUpd
                 {
                     using (StreamReader file = new StreamReader(fileInfo.FullName))
                     {
-                        UpdateAppLocal model = (UpdateAppLocal)serializer.Deserialize(file);
-                        return model;
+                        return (UpdateAppLocal)serializer.Deserialize(file);
                     }
                 }
                 return null;
@@ -256,11 +255,9 @@ namespace autoUpd
         {
             try
             {
-                double bytesIn = double.Parse(e.BytesReceived.ToString());
-                double totalBytes = double.Parse(e.TotalBytesToReceive.ToString());
                 ProcessBar.Maximum = (int)Math.Max(e.TotalBytesToReceive, e.BytesReceived);
-                if (bytesIn == 0) ProcessBar.Value = ProcessBar.Maximum;
-                else ProcessBar.Value = (int)bytesIn;
+                if (e.BytesReceived == 0) ProcessBar.Value = ProcessBar.Maximum;
+                else ProcessBar.Value = (int)e.BytesReceived;
                 ProcessBar.Refresh();
                 lblProcess.Text = "Đang tải tập tin... ";
                 lblPercent.Text = e.ProgressPercentage + "%";
@@ -274,9 +271,6 @@ namespace autoUpd
         }
         private void bw_DoWork(object sender, DoWorkEventArgs e)
         {
-
-            // Get the BackgroundWorker that raised this event.
-            BackgroundWorker worker = sender as BackgroundWorker;
             Extract();
         }
         private void bw_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
